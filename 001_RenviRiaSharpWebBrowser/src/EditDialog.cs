@@ -224,15 +224,14 @@ namespace RenviRia.SharpWebBrowser
                 case EditMode.Add:
                     // 追加モードだったら普通にそのまま実行
                     item.Uri = tbBMURI.Text;
-                    // Add mode stores the node key, such as "/etc/", or "/" for the root.
+                    // Add mode stores the node key, such as "/etc", or "/" for the root.
                     item.Folder = treeView1.SelectedNode.Name;
                     break;
                 case EditMode.Modify:
 
                     string tmpFolder = treeView1.SelectedNode.FullPath;
                     // Removing the root label from FullPath gives the parent path, so
-                    // "Bookmarks/etc" becomes "/etc". Unlike node keys, this path has no trailing
-                    // "/".
+                    // "Bookmarks/etc" becomes "/etc", the same as the node key.
                     tmpFolder = Regex.Replace(tmpFolder, "(" + strBookmarkRoot + ")+", "");
 
                     // 選択したTreeNodeの場所に入力する
@@ -263,7 +262,7 @@ namespace RenviRia.SharpWebBrowser
             tbBMName.Text = item.Name;
             var tmpNode = treeView1.Nodes["/"];
             if (item.Folder != "/")
-                tmpNode = tmpNode.Nodes[item.Folder];
+                tmpNode = tmpNode.Nodes.Find(item.Folder, true).FirstOrDefault();
 
             treeView1.SelectedNode = tmpNode;
             if (treeView1.SelectedNode.Nodes.Count != 0)
@@ -318,17 +317,16 @@ namespace RenviRia.SharpWebBrowser
                     {
                         if (key == "/")
                         {
-                            // Top-level folder keys carry a trailing "/", such as "/etc/", which
-                            // is the form child folders store as their Folder.
-                            if (treeView1.Nodes.Find("/" + tmpB.Name + "/", true).Count() == 0)
-                                treeView1.Nodes["/"].Nodes.Add("/" + tmpB.Name + "/", tmpB.Name);
+                            // A folder's key is its path without a trailing "/", such as "/etc",
+                            // which is the form child folders store as their Folder.
+                            if (treeView1.Nodes.Find("/" + tmpB.Name, true).Count() == 0)
+                                treeView1.Nodes["/"].Nodes.Add("/" + tmpB.Name, tmpB.Name);
                         }
                         else
                         {
-                            // A child key is the parent key followed by the name and "/". Folder
-                            // "/etc/" with Name "sub" gives "/etc/sub/", so a parent key must end
-                            // with "/" for this to match.
-                            if (treeView1.Nodes.Find(tmpB.Folder + tmpB.Name + "/", true).Count() == 0)
+                            // A child key is the parent key, "/" and the name. Folder "/etc" with
+                            // Name "sub" gives "/etc/sub".
+                            if (treeView1.Nodes.Find(tmpB.Folder + "/" + tmpB.Name, true).Count() == 0)
                             {
                                 TreeNode tmpNode_parent = treeView1.Nodes["/"];
                                 try
@@ -338,7 +336,7 @@ namespace RenviRia.SharpWebBrowser
                                     if (tmpNode_parent.Nodes.Find(tmpB.Folder, true).Count() == 0)
                                         throw new InvalidOperationException();
                                     tmpNode_parent = tmpNode_parent.Nodes.Find(tmpB.Folder, true).First();
-                                    tmpNode_parent.Nodes.Add(tmpB.Folder + tmpB.Name + "/", tmpB.Name);
+                                    tmpNode_parent.Nodes.Add(tmpB.Folder + "/" + tmpB.Name, tmpB.Name);
                                 }
                                 catch
                                 {

@@ -147,7 +147,7 @@ namespace RenviRia.SharpWebBrowser {
             tbBMName.Text = item.Name;
             TreeNode tmpNode = treeView1.Nodes["/"];
             if (item.Folder != "/")
-                tmpNode = tmpNode.Nodes[item.Folder];
+                tmpNode = tmpNode.Nodes.Find(item.Folder, true).FirstOrDefault();
 
             treeView1.SelectedNode = tmpNode;
             if (treeView1.SelectedNode.Nodes.Count != 0)
@@ -201,7 +201,7 @@ namespace RenviRia.SharpWebBrowser {
                                         throw new InvalidOperationException();
 
                                     tmpNode_parent = tmpNode_parent.Nodes.Find(tmpB.Folder, true).First();
-                                    tmpNode_parent.Nodes.Add(tmpB.Folder + tmpB.Name, tmpB.Name);
+                                    tmpNode_parent.Nodes.Add(tmpB.Folder + "/" + tmpB.Name, tmpB.Name);
                                 } catch {
                                     flag = true;
                                 }

@@ -98,9 +98,14 @@ namespace RenviRia.SharpWebBrowser {
                         case "NewTabOpenMode": {
                                 switch( conf.Values.Last().ToString() ) {
                                     case "hp":
+                                    case "Homepage":
+                                    case "eDefaultConfig":
+                                    case "AddressToCopy":
                                         this.Set( "NewTabOpenMode", TabOpenMode.Homepage );
                                         break;
                                     case "blank":
+                                    case "Blank":
+                                    case "eEmpty":
                                         this.Set( "NewTabOpenMode", TabOpenMode.Blank );
                                         break;
                                     default:
@@ -187,7 +192,7 @@ namespace RenviRia.SharpWebBrowser {
         public object Get( string key ) {
             try {
                 return ( conf[key] );
-            } catch( ArgumentOutOfRangeException ex ) {
+            } catch( KeyNotFoundException ex ) {
                 WriteConsoleError( ex );
                 return null;
             }
@@ -231,8 +236,13 @@ namespace RenviRia.SharpWebBrowser {
                 case "NewTabOpenMode": {
                         switch( ( conf[key] ).ToString() ) {
                             case "hp":
+                            case "Homepage":
+                            case "eDefaultConfig":
+                            case "AddressToCopy":
                                 return TabOpenMode.Homepage;
                             case "blank":
+                            case "Blank":
+                            case "eEmpty":
                                 return TabOpenMode.Blank;
                             default:
                                 return TabOpenMode.Search;
@@ -275,7 +285,7 @@ namespace RenviRia.SharpWebBrowser {
             object obj = null;
             try {
                 obj = conf[key];
-            } catch( ArgumentOutOfRangeException ex ) {
+            } catch( KeyNotFoundException ex ) {
                 WriteConsoleError( ex );
                 return String.Empty;
             }
@@ -325,7 +335,7 @@ namespace RenviRia.SharpWebBrowser {
             object obj = null;
             try {
                 obj = conf[key];
-            } catch( ArgumentOutOfRangeException ex ) {
+            } catch( KeyNotFoundException ex ) {
                 WriteConsoleError( ex );
                 return -1;
             }
@@ -375,7 +385,7 @@ namespace RenviRia.SharpWebBrowser {
             object obj = null;
             try {
                 obj = conf[key];
-            } catch( ArgumentOutOfRangeException ex ) {
+            } catch( KeyNotFoundException ex ) {
                 WriteConsoleError( ex );
 
                 return false;
@@ -539,7 +549,7 @@ namespace RenviRia.SharpWebBrowser {
             object obj = null;
             try {
                 obj = conf[oldindex];
-            } catch( ArgumentOutOfRangeException ex ) {
+            } catch( KeyNotFoundException ex ) {
                 WriteConsoleError( ex );
                 return false;
             }

@@ -225,10 +225,10 @@ namespace RenviRia.SharpWebBrowser
 
             Program.OnSaveSettings += new Program.SaveSettings(cm.Save);
 
-            // A false or absent IsFirstRun flag means no configuration has been written yet. The
-            // defaults are then created and the flag is set, so later starts restore the saved
-            // window instead.
-            if (cm.GetBool("IsFirstRun") == false)
+            // IsFirstRun is True while no configuration has been written yet. The defaults are
+            // then created and the flag is cleared, so later starts restore the saved window
+            // instead.
+            if (cm.GetBool("IsFirstRun") == true)
             {
                 DoConfigInitialize();
             }
