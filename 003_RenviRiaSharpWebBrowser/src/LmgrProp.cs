@@ -20,6 +20,7 @@ namespace RenviRia.SharpWebBrowser
         {
             this.cmgr = cm;
             this.lmgr = lm;
+            lmgr.AppendDelegate(new LmgrAppender(Load));
             Load();
         }
 
@@ -33,10 +34,10 @@ namespace RenviRia.SharpWebBrowser
             {
                 var langCode = files[i];
                 
-                // Keeps only the file name after the last backslash, so
-                // "C:\app\Language\en.config" gives "en.config"; the dot in the pattern matches
-                // any character.
-                langCode = Regex.Match( langCode, @"[^\\]+.config$").Value;
+                // Keeps only the file name after the last backslash or slash, so
+                // "C:\app\Language\en.config" and Mono's "app\Language\/en.config" give
+                // "en.config"; the dot in the pattern matches any character.
+                langCode = Regex.Match( langCode, @"[^\\/]+.config$").Value;
 
                 langCode = langCode.Replace(".config", "");
 

@@ -255,10 +255,11 @@ namespace RenviRia.SharpWebBrowser
                 foreach (BookmarkItem i in bookmark.Values)
                 {
                     // A folder at the root holds children under "/" + Name. Elsewhere the parent
-                    // path and the name are joined with "/", which avoids "//".
+                    // path and the name are joined with "/", which avoids "//". Entries of its
+                    // sub-folders go with it.
                     if (item.Folder == "/")
                     {
-                        if (item != i && i.Folder == "/" + item.Name)
+                        if (item != i && (i.Folder + "/").StartsWith("/" + item.Name + "/"))
                         {
                             this.RemoveBookmarkItem(i);
                             delflag = true;
@@ -267,7 +268,7 @@ namespace RenviRia.SharpWebBrowser
                     }
                     else
                     {
-                        if (item != i && i.Folder == item.Folder + "/" + item.Name)
+                        if (item != i && (i.Folder + "/").StartsWith(item.Folder + "/" + item.Name + "/"))
                         {
                             this.RemoveBookmarkItem(i);
                             delflag = true;
@@ -303,16 +304,16 @@ namespace RenviRia.SharpWebBrowser
         public void ChangeFolderInfo(string oldPath, BookmarkItem newItem)
         {
             if (newItem.Folder == string.Empty) newItem.Folder = "/";//値が無いと変換が出来ない。
-            // Only items whose Folder equals oldPath exactly are moved. A newItem in "/" named
-            // "Docs" gives "/Docs", and one in "/Work" gives "/Work/Docs".
+            // Items in oldPath and in its sub-folders are moved. A newItem in "/" named "Docs"
+            // gives "/Docs", and one in "/Work" gives "/Work/Docs"; "/Old/Sub" becomes "/Docs/Sub".
             foreach (BookmarkItem item in bookmark.Values)
             {
-                if (item.Folder == oldPath)
+                if ((item.Folder + "/").StartsWith(oldPath + "/"))
                 {
                     if (newItem.Folder == "/")
-                        item.Folder = "/" + newItem.Name;
+                        item.Folder = "/" + newItem.Name + item.Folder.Substring(oldPath.Length);
                     else
-                        item.Folder = newItem.Folder + "/" + newItem.Name;
+                        item.Folder = newItem.Folder + "/" + newItem.Name + item.Folder.Substring(oldPath.Length);
                 }
             }
         }

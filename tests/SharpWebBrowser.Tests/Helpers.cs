@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using RenviRia.SharpWebBrowser;
 using Xunit;
@@ -48,6 +49,7 @@ namespace SharpWebBrowser.Tests
         {
             var queue = new Queue<Action<Form>>(answers);
             var seen = new HashSet<Form>();
+            ExceptionDispatchInfo failure = null;
             var timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
@@ -55,7 +57,22 @@ namespace SharpWebBrowser.Tests
                 if (form == null || queue.Count == 0)
                     return;
                 seen.Add(form);
-                queue.Dequeue()(form);
+                Action<Form> answer = queue.Dequeue();
+                // Answered from the window's own queue, so that a window the answer opens is
+                // answered in turn.
+                form.BeginInvoke((Action)delegate
+                {
+                    try
+                    {
+                        answer(form);
+                    }
+                    catch (Exception e)
+                    {
+                        // A failed check closes the window, so that the test ends and reports it.
+                        failure = failure ?? ExceptionDispatchInfo.Capture(e);
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                });
             };
             timer.Start();
             try
@@ -66,6 +83,8 @@ namespace SharpWebBrowser.Tests
             {
                 timer.Dispose();
             }
+            if (failure != null)
+                failure.Throw();
             Assert.Empty(queue);
         }
 
