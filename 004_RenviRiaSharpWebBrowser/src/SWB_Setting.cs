@@ -69,12 +69,20 @@ namespace RenviRia.SharpWebBrowser
                     switch ((string)value)
                     {
                         case "blank":
+                        case "Blank":
+                        case "eEmpty":
                             conf.Add(key, TabOpenMode.blank);
                             break;
                         case "hp":
+                        case "Homepage":
+                        case "eDefaultConfig":
+                        case "AddressToCopy":
                             conf.Add(key, TabOpenMode.hp);
                             break;
                         case "any":
+                        case "Search":
+                        case "eAnyPage":
+                        case "SpecifyAddress":
                             conf.Add(key, TabOpenMode.any);
                             break;
                     }
