@@ -151,12 +151,7 @@ namespace RenviRia.SharpWebBrowser
 
         private void remove_Click(object sender, EventArgs e)
         {
-            BookmarkItem item = setting.GetURI(OwnerID(sender));
-            if (MessageBox.Show(string.Format(lnsel.Get("strRemoveConfirm"), item.Name), null, MessageBoxButtons.YesNo) == DialogResult.Yes)
-            {
-                setting.RemoveBookmarkItem(item);
-                OnChanged();
-            }
+            Remove(sender, "strRemoveConfirm", setting.RemoveBookmarkItem);
         }
 
         private void editFolder_Click(object sender, EventArgs e)
@@ -175,10 +170,18 @@ namespace RenviRia.SharpWebBrowser
 
         private void removeFolder_Click(object sender, EventArgs e)
         {
+            Remove(sender, "strFolderRemoveConfirm", setting.RemoveBookmarkFolder);
+        }
+
+        /// <summary>
+        /// Removes the entry after a Yes to the confirm, whose {0} takes its name.
+        /// </summary>
+        private void Remove(object sender, string confirm, Action<BookmarkItem> remove)
+        {
             BookmarkItem item = setting.GetURI(OwnerID(sender));
-            if (MessageBox.Show(string.Format(lnsel.Get("strFolderRemoveConfirm"), item.Name), null, MessageBoxButtons.YesNo) == DialogResult.Yes)
+            if (MessageBox.Show(string.Format(lnsel.Get(confirm), item.Name), null, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                setting.RemoveBookmarkFolder(item);
+                remove(item);
                 OnChanged();
             }
         }

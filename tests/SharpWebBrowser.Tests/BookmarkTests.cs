@@ -70,6 +70,16 @@ namespace SharpWebBrowser.Tests
             Modal.Run(() => Menu[0].PerformClick(), Edit(folder, "tbBMName", name, "tbBMURI", uri));
         }
 
+        /// <summary>
+        /// Folder "etc" holding folder "sub" holding bookmark "Deep".
+        /// </summary>
+        void Nest()
+        {
+            AddFolder("etc", "/");
+            AddFolder("sub", "/etc");
+            AddBookmark("Deep", "http://deep.example/", "/etc/sub");
+        }
+
         [Fact]
         public void MenuAddsBookmarksOnlyOnOk()
         {
@@ -84,9 +94,7 @@ namespace SharpWebBrowser.Tests
         [Fact]
         public void NestedFoldersHoldTheirBookmarksAndOpenThem()
         {
-            AddFolder("etc", "/");
-            AddFolder("sub", "/etc");
-            AddBookmark("Deep", "http://deep.example/", "/etc/sub");
+            Nest();
             Assert.Equal(new[] { "sub", "フォルダを編集", "フォルダを削除" }, Texts(Entry("etc").DropDownItems));
             Assert.Equal(new[] { "Deep", "フォルダを編集", "フォルダを削除" }, Texts(Entry("etc", "sub").DropDownItems));
             Engine.Calls.Clear();
@@ -97,9 +105,7 @@ namespace SharpWebBrowser.Tests
         [Fact]
         public void EditingABookmarkInANestedFolderKeepsItThere()
         {
-            AddFolder("etc", "/");
-            AddFolder("sub", "/etc");
-            AddBookmark("Deep", "http://deep.example/", "/etc/sub");
+            Nest();
             Modal.Run(() => Entry("etc", "sub", "Deep").DropDownItems[1].PerformClick(),
                       Modal.Fill("OKbutton", "tbBMName", "Deeper", "tbBMURI", "http://deeper.example/"));
             BookmarkItem item = Private.Get<BookmarkManager>(b.Form, "bm").GetBookmarkList().Values.Single(i => i.Name == "Deeper");
@@ -111,9 +117,7 @@ namespace SharpWebBrowser.Tests
         [Fact]
         public void RemovingAsksFirst()
         {
-            AddFolder("etc", "/");
-            AddFolder("sub", "/etc");
-            AddBookmark("Deep", "http://deep.example/", "/etc/sub");
+            Nest();
             AddBookmark("Top", "http://top.example/", "/");
             Modal.Run(() => Entry("Top").DropDownItems[2].PerformClick(), Modal.Reply(DialogResult.No));
             Modal.Run(() => Entry("etc").DropDownItems[2].PerformClick(), Modal.Reply(DialogResult.No));
@@ -127,10 +131,8 @@ namespace SharpWebBrowser.Tests
         [Fact]
         public void RenamedFolderTakesItsBookmarksAlong()
         {
-            AddFolder("etc", "/");
-            AddFolder("sub", "/etc");
+            Nest();
             AddBookmark("Near", "http://near.example/", "/etc");
-            AddBookmark("Deep", "http://deep.example/", "/etc/sub");
             Modal.Run(() => Entry("etc").DropDownItems[2].PerformClick(), Modal.Fill("OKbutton", "tbBMName", "misc"));
             Assert.Equal(new[] { "sub", "Near", "フォルダを編集", "フォルダを削除" }, Texts(Entry("misc").DropDownItems));
             Assert.NotNull(Entry("misc", "sub", "Deep"));
