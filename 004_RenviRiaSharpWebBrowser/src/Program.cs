@@ -50,7 +50,7 @@ namespace RenviRia.SharpWebBrowser
         /// </summary>
         internal static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            MessageBox.Show(e.Exception.ToString(), MainForm.strName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(e.Exception.Message, MainForm.strName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             if (OnSaveSettings != null)
                 OnSaveSettings();
             if (OnSaveBookmark != null)

@@ -97,6 +97,31 @@ namespace SharpWebBrowser.Tests
         }
 
         [Fact]
+        public void ControllerFollowsOnlyTheSelectedTabsBrowser()
+        {
+            WebBrowser first = b.Current;
+            b.Click("menuNewTabToolStripMenuItem");
+            var bar = b.Item<ToolStripProgressBar>("toolStripProgressBar1");
+            var url = b.Item<ToolStripTextBox>("tbURL");
+            url.Text = "typed";
+            Private.Call(first, "OnProgressChanged", new WebBrowserProgressChangedEventArgs(50, 100));
+            Private.Call(first, "OnNavigated", new WebBrowserNavigatedEventArgs(first.Url));
+            Assert.False(bar.Visible);
+            Assert.Equal("typed", url.Text);
+
+            Private.Call(b.Current, "OnProgressChanged", new WebBrowserProgressChangedEventArgs(50, 100));
+            Assert.True(bar.Visible);
+            Assert.Equal(50, bar.Value);
+            Private.Call(b.Current, "OnProgressChanged", new WebBrowserProgressChangedEventArgs(100, 100));
+            Assert.False(bar.Visible);
+            b.Current.GetType().BaseType.GetField("securityLevel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(b.Current, WebBrowserEncryptionLevel.Bit128);
+            Private.Call(b.Current, "OnNavigated", new WebBrowserNavigatedEventArgs(b.Current.Url));
+            Assert.Equal("http://www.google.com/", url.Text);
+            Assert.Equal(Color.Khaki, url.BackColor);
+        }
+
+        [Fact]
         public void PageCommandsReachTheSelectedBrowser()
         {
             foreach (string name in new[] { "btGoBack", "btGoForward", "btReload", "btStop", "btGoHome" })

@@ -59,6 +59,10 @@ namespace SharpWebBrowser.Tests
             Settings(f =>
             {
                 Page(f, 0);
+                Press(f, "button1");
+                Assert.Equal("http://www.google.com/", Find<TextBox>(f, "textBox2").Text);
+                Press(f, "button2");
+                Assert.Equal("about:blank", Find<TextBox>(f, "textBox2").Text);
                 Find<TextBox>(f, "textBox2").Text = "http://home.example/";
                 Page(f, 1);
                 Find<RadioButton>(f, "rbCurrent").Checked = true;
