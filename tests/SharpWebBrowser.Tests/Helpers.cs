@@ -40,8 +40,8 @@ namespace SharpWebBrowser.Tests
     }
 
     /// <summary>
-    /// Answers the modal windows a command opens: each answer waits for the next window of its
-    /// type (a MessageBox is a Form too) and acts on it.
+    /// Answers the modal windows a command opens, in order: each answer acts on the next one that
+    /// shows (a MessageBox is a Form too). Every answer must be used.
     /// </summary>
     static class Modal
     {
@@ -86,16 +86,6 @@ namespace SharpWebBrowser.Tests
             if (failure != null)
                 failure.Throw();
             Assert.Empty(queue);
-        }
-
-        public static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control d in All(c))
-                    yield return d;
-            }
         }
 
         public static Action<Form> Reply(DialogResult result)
