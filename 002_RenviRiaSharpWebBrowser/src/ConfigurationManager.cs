@@ -131,11 +131,12 @@ namespace RenviRia.SharpWebBrowser {
         /// <returns><see cref="ConfigurationManager"/> クラスのインスタンス</returns>
         public ConfigurationManager Current2ReadOnly() {
             // The constructor first loads the file from disk. Clear then discards that, so the
-            // copy holds only the current in-memory values. Values are copied by reference.
-            ConfigurationManager rval = new ConfigurationManager( apppath, fname, elename, defaultset, false );
+            // copy holds only the current in-memory values. Values are copied by reference, through
+            // the base Add, which the read-only check does not guard.
+            ConfigurationManager rval = new ConfigurationManager( apppath, fname, elename, defaultset, true );
             rval.Clear();
             foreach( var item in conf.Keys ) {
-                rval.Add( item, conf[item] );
+                ( (ConfigurationManagerBase)rval ).Add( item, conf[item] );
             }
             return rval;
         }
@@ -161,7 +162,7 @@ namespace RenviRia.SharpWebBrowser {
 
         [DllImport( "user32.dll", EntryPoint = "SendMessage" )]
         internal extern static int SendMessage( IntPtr hWnd, uint msg, int wParam, bool lParam );
-        const uint BCM_SETSHIELD = 0x00001604;
+        const uint BCM_SETSHIELD = 0x0000160C;
 
         /// <summary>
         /// このアセンブリのバージョン情報を返します（テスト機能）
@@ -171,8 +172,8 @@ namespace RenviRia.SharpWebBrowser {
             Assembly asm = Assembly.GetExecutingAssembly();
 
             string[] vinfo = new string[4];
-            // For example, "Foo.dll" becomes "Foo" followed by a NUL character, not plain "Foo".
-            vinfo[0] = asm.ManifestModule.Name.Replace( ".dll", "\0" );
+            // For example, "Foo.dll" becomes "Foo".
+            vinfo[0] = asm.ManifestModule.Name.Replace( ".dll", "" );
             vinfo[1] = asm.GetName().Version.ToString();
             vinfo[2] = "tortato";
             vinfo[3] = asm.ManifestModule.Name;
@@ -193,8 +194,8 @@ namespace RenviRia.SharpWebBrowser {
         /// <param name="filename">設定ファイルのファイル名</param>
         /// <param name="element">設定ファイルのルート要素名</param>
         public ConfigurationManagerWithXmlSerializer( string path, string filename, string element ) {
-            // These assign the fields declared in this class, which hide the base ones. Inherited
-            // members such as Get and Set still use the base fields and base conf.
+            // These assign the fields declared in this class, which hide the base ones. The settings
+            // themselves are the base conf, so Get and Set reach what Load and Save read and write.
             apppath = path;
             fname = filename;
             elename = element;
@@ -208,21 +209,25 @@ namespace RenviRia.SharpWebBrowser {
             if( File.Exists( apppath + fname ) == true ) {
                 fs = new FileStream( apppath + fname, FileMode.Open );
             } else {
-                fs = new FileStream( apppath + fname, FileMode.Create );
+                // A new file starts with empty settings: Save writes the empty root element.
+                Save();
+                return;
             }
 
             XmlReader xmlReader = XmlReader.Create( fs );
 
-            // Throws unless the root element is named elename, and leaves the reader inside it for
-            // the dictionary to read.
-            xmlReader.ReadStartElement( elename );
+            try {
+                // Throws unless the root element is named elename, and leaves the reader inside it
+                // for the dictionary to read.
+                xmlReader.ReadStartElement( elename );
 
 
-            conf.ReadXml( xmlReader );
+                conf.ReadXml( xmlReader );
+            } finally {
+                xmlReader.Close();
 
-            xmlReader.Close();
-
-            fs.Close();
+                fs.Close();
+            }
         }
 
         /// <summary>
@@ -250,11 +255,6 @@ namespace RenviRia.SharpWebBrowser {
             fs.Close();
 
         }
-
-        /// <summary>
-        /// Hides the base conf, so only this class's Load and Save reach this dictionary.
-        /// </summary>
-        new SerializableDictionary<string, object> conf = new SerializableDictionary<string, object>();
 
         new string apppath, fname, elename;
         System.Xml.Serialization.XmlSerializer serializer;

@@ -72,6 +72,7 @@ namespace RenviRia.SharpWebBrowser {
                 // Cleared only after the file opened, so a failed open leaves the previous values
                 // in place.
                 conf.Clear();
+                _count = 0;
 
                 // After ReadElementString the reader is on the node after the entry, and the Read
                 // below skips one more. Entries therefore need exactly one node between them, as
@@ -171,6 +172,7 @@ namespace RenviRia.SharpWebBrowser {
                 fs.Close();
             } catch( Exception ex ) {
                 WriteConsoleError( ex );
+                fs.Close();
                 return false;
             }
             return true;
@@ -345,7 +347,7 @@ namespace RenviRia.SharpWebBrowser {
                 // -1 stands for both a bad key or id and a failed cast, so a stored -1 cannot be
                 // told apart from them.
                 return Convert.ToInt32( obj );
-            } catch( InvalidCastException ex ) {
+            } catch( Exception ex ) {
                 WriteConsoleError( ex );
                 return -1;
             }
@@ -369,7 +371,7 @@ namespace RenviRia.SharpWebBrowser {
             // それを整数型に変換
             try {
                 return Convert.ToInt32( obj );
-            } catch( InvalidCastException ex ) {
+            } catch( Exception ex ) {
                 WriteConsoleError( ex );
                 return -1;
             }
@@ -428,7 +430,7 @@ namespace RenviRia.SharpWebBrowser {
 
             // それを論理型に変換
             if( obj.ToString() == "1" || obj.ToString() == "0" || obj.ToString() == "True" || obj.ToString() == "False" || obj.ToString() == "true" || obj.ToString() == "false" ) {
-                return (bool)obj;
+                return obj.ToString() == "1" || obj.ToString() == "True" || obj.ToString() == "true";
             } else {
                 WriteConsoleError( new ArgumentException() );
                 return false;
@@ -480,7 +482,10 @@ namespace RenviRia.SharpWebBrowser {
         /// <returns>削除に成功した場合 真、失敗した場合 偽</returns>
         public bool Remove( string key ) {
             try {
-                conf.Remove( key );
+                if( !conf.Remove( key ) ) {
+                    return false;
+                }
+                _count--;
                 return true;
             } catch( NullReferenceException ex ) {
                 WriteConsoleError( ex );
@@ -555,8 +560,13 @@ namespace RenviRia.SharpWebBrowser {
             }
 
             // Adding before removing means the old entry is dropped only once the new key is in
-            // place.
-            conf.Add( newindex, obj );
+            // place. A new key that is already taken, the old one included, changes nothing.
+            try {
+                conf.Add( newindex, obj );
+            } catch( ArgumentException ex ) {
+                WriteConsoleError( ex );
+                return false;
+            }
             conf.Remove( oldindex );
 
             return true;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using RenviRia.SharpWebBrowser;
 using RenviRia.SharpWebBrowser.Plugin_Connecter;
@@ -72,6 +71,7 @@ namespace SharpWebBrowser.Tests
         public void ConfigurationManagerGettersConvertAndMissingKeysGiveDefaults()
         {
             var cm = new ConfigurationManager(Dir);
+            Assert.True(cm.GetBool(0));
             Assert.True(cm.GetBool("IsFirstRun"));
             cm.Set("n", "42");
             cm.Add("flag", "1");
@@ -146,17 +146,19 @@ namespace SharpWebBrowser.Tests
         [Fact]
         public void XmlSerializerManagerWritesAndReadsItsDictionaryInsideTheRoot()
         {
-            FieldInfo conf = typeof(ConfigurationManagerWithXmlSerializer).GetField("conf", BindingFlags.Instance | BindingFlags.NonPublic);
+            File.Delete(Path.Combine(Dir, "Serialized.config"));
             var cm = new ConfigurationManagerWithXmlSerializer(Dir, "\\Serialized.config", "Root");
-            var values = (SerializableDictionary<string, object>)conf.GetValue(cm);
-            values.Add("text", "abc");
-            values.Add("number", 3);
+            cm.Load();
+            Assert.Null(cm.Get("text"));
+            cm.Set("text", "abc");
+            cm.Set("number", 3);
             cm.Save();
             Assert.StartsWith("<?xml version=\"1.0\" encoding=\"utf-8\"?><Root><item><key><string>text</string>",
                               File.ReadAllText(Path.Combine(Dir, "Serialized.config")));
             var again = new ConfigurationManagerWithXmlSerializer(Dir, "\\Serialized.config", "Root");
             again.Load();
-            Assert.Equal(values, (SerializableDictionary<string, object>)conf.GetValue(again));
+            Assert.Equal("abc", again.GetStr("text"));
+            Assert.Equal(3, again.GetInt32("number"));
             Assert.Throws<System.Xml.XmlException>(() => new ConfigurationManagerWithXmlSerializer(Dir, "\\Serialized.config", "Other").Load());
         }
 
