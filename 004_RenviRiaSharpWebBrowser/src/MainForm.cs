@@ -28,7 +28,7 @@ namespace RenviRia.SharpWebBrowser
 
         private string strWinVer;
         private int intPMem;
-        private int intVmem;
+        private long intVmem;
         internal string query;
 
         private WebBrowserController wc;
@@ -85,10 +85,10 @@ namespace RenviRia.SharpWebBrowser
         public MainForm(string[] args)
         {
             strWinVer = pcInfo.OSFullName + "  " + pcInfo.OSVersion;
-            // The byte counts are converted to KB before the cast to int. For example, 8 GiB gives
-            // 8,388,608 KB.
+            // The byte counts are converted to KB before the cast. For example, 8 GiB gives
+            // 8,388,608 KB. A 64-bit process's virtual memory (128 TiB) does not fit in an int.
             intPMem = (int)(pcInfo.TotalPhysicalMemory / 1024);
-            intVmem = (int)(pcInfo.TotalVirtualMemory / 1024);
+            intVmem = (long)(pcInfo.TotalVirtualMemory / 1024);
             InitializeComponent();
             cLineArgs = args;
         }
@@ -486,10 +486,13 @@ namespace RenviRia.SharpWebBrowser
         private void RemoveTab(object sender, EventArgs e)
         {
             // The browser is unregistered from the controller before its page is removed. A page
-            // with no controls is removed directly.
+            // with no controls is removed directly. The removed page is then disposed, so its
+            // window handle is freed.
+            TabPage page = this.tabControl1.SelectedTab;
             if( tabControl1.SelectedTab.Controls.Count !=0 )
                 wc.RemoveControl((WebBrowser_NewWindowHacked)tabControl1.SelectedTab.Controls[0]);
-            tabControl1.TabPages.Remove(this.tabControl1.SelectedTab);
+            tabControl1.TabPages.Remove(page);
+            page.Dispose();
         }
 
         /// <summary>
@@ -601,10 +604,10 @@ namespace RenviRia.SharpWebBrowser
                 }
                 else
                 {
-                    // A "#" would otherwise start a URL fragment and cut the search term short, so
-                    // it is escaped before the term is put into the {0} slot of the query
-                    // template. For example, "c#" becomes "c%23".
-                    uri = Regex.Replace(uri, "#", "%23");
+                    // The term is escaped before it is put into the {0} slot of the query template,
+                    // so that "#", "&", "+" or "%" cannot cut it short or change it. For example,
+                    // "c#" becomes "c%23".
+                    uri = Uri.EscapeDataString(uri);
                     wbnwh.Navigate(String.Format(query, uri));
                 }
                 wbnwh.Focus();
@@ -863,7 +866,7 @@ namespace RenviRia.SharpWebBrowser
             // The escaped term is put into the query template here, and the result then passes
             // through WB_Navigate. That result normally contains a dot, so it is sent to the
             // browser as typed.
-            string word = Regex.Replace(tbSearch.Text, "#", "%23");
+            string word = Uri.EscapeDataString(tbSearch.Text);
             WB_Navigate(String.Format(query, word));
         }
 

@@ -397,89 +397,89 @@ namespace RenviRia.SharpWebBrowser
                         radioButton1.Checked = true;
                         break;
                 }
+            }
 
-                //Set Home Page
-                if (cm.IsContains("HomePage"))
+            //Set Home Page
+            if (cm.IsContains("HomePage"))
+            {
+                textBox2.Text = cm.GetStr("HomePage");
+            }
+            else
+            {
+                textBox2.Text = "http://www.google.com";
+            }
+
+            // Set Search Providers
+            listBox1.Items.Clear();
+            SearchProviderInfo toEnableProvider = null;
+
+            if (cm.IsContains("IsExistSearchProviders"))
+            {
+                FileStream fs = new FileStream(Application.StartupPath + "\\SearchProvidersList.config", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                System.Xml.XmlReader xmlr = System.Xml.XmlReader.Create(fs);
+
+                XmlSerializer xs = new XmlSerializer(typeof(SearchProviderInfo));
+
+                currentSearchProvidersList.Clear();
+
+                xmlr.ReadStartElement("configuration");
+                xmlr.ReadStartElement("CurrentSearchProvidersList");
+                while (xmlr.NodeType != System.Xml.XmlNodeType.EndElement) // loop until end element "CurrentSearchProvidersList"
                 {
-                    textBox2.Text = cm.GetStr("HomePage");
-                }
-                else
-                {
-                    textBox2.Text = "http://www.google.com";
-                }
-
-                // Set Search Providers
-                listBox1.Items.Clear();
-                SearchProviderInfo toEnableProvider = null;
-
-                if (cm.IsContains("IsExistSearchProviders"))
-                {
-                    FileStream fs = new FileStream(Application.StartupPath + "\\SearchProvidersList.config", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    System.Xml.XmlReader xmlr = System.Xml.XmlReader.Create(fs);
-
-                    XmlSerializer xs = new XmlSerializer(typeof(SearchProviderInfo));
-
-                    currentSearchProvidersList.Clear();
-
-                    xmlr.ReadStartElement("configuration");
-                    xmlr.ReadStartElement("CurrentSearchProvidersList");
-                    while (xmlr.NodeType != System.Xml.XmlNodeType.EndElement) // loop until end element "CurrentSearchProvidersList"
+                    if (xmlr.NodeType != System.Xml.XmlNodeType.Whitespace)
                     {
-                        if (xmlr.NodeType != System.Xml.XmlNodeType.Whitespace)
-                        {
-                            currentSearchProvidersList.Add((SearchProviderInfo)xs.Deserialize(xmlr));
-                        }
-                        else
-                        {
-                            xmlr.Skip();
-                        }
+                        currentSearchProvidersList.Add((SearchProviderInfo)xs.Deserialize(xmlr));
                     }
-                    xmlr.ReadEndElement();
-
-                    xmlr.ReadStartElement("EnableSearchProvider");
-                    toEnableProvider = (SearchProviderInfo)xs.Deserialize(xmlr);
-                    xmlr.ReadEndElement();
-                    xmlr.Close();
-                    fs.Close();
-                    foreach (SearchProviderInfo curElement in currentSearchProvidersList)
+                    else
                     {
-                        listBox1.Items.Add(curElement.Name);
+                        xmlr.Skip();
                     }
                 }
-                else
-                {
-                    currentSearchProvidersList.Clear();
-                    foreach (SearchProviderInfo curElement in readonlyDefaultSearchProvidersList)
-                    {
-                        listBox1.Items.Add(curElement.Name);
-                        currentSearchProvidersList.Add(curElement);
-                    }
-                }
+                xmlr.ReadEndElement();
 
-                // Select Search Provider
-                if (cm.IsContains("EnableSearchProvider"))
+                xmlr.ReadStartElement("EnableSearchProvider");
+                toEnableProvider = (SearchProviderInfo)xs.Deserialize(xmlr);
+                xmlr.ReadEndElement();
+                xmlr.Close();
+                fs.Close();
+                foreach (SearchProviderInfo curElement in currentSearchProvidersList)
+                {
+                    listBox1.Items.Add(curElement.Name);
+                }
+            }
+            else
+            {
+                currentSearchProvidersList.Clear();
+                foreach (SearchProviderInfo curElement in readonlyDefaultSearchProvidersList)
+                {
+                    listBox1.Items.Add(curElement.Name);
+                    currentSearchProvidersList.Add(curElement);
+                }
+            }
+
+            // Select Search Provider
+            if (cm.IsContains("EnableSearchProvider"))
+            {
+                try
+                {
+                    listBox1.SetSelected(listBox1.Items.IndexOf(toEnableProvider.Name), true);
+                }
+                catch
                 {
                     try
                     {
-                        listBox1.SetSelected(listBox1.Items.IndexOf(toEnableProvider.Name), true);
+                        listBox1.SetSelected(0, true);
                     }
                     catch
                     {
-                        try
-                        {
-                            listBox1.SetSelected(0, true);
-                        }
-                        catch
-                        {
 
-                        }
                     }
-
                 }
-                else
-                    listBox1.SetSelected(listBox1.Items.IndexOf("Google"), true);
-                if (searchProvidersEdit) btAddSearchProvider_Click(null, new EventArgs());
+
             }
+            else
+                listBox1.SetSelected(listBox1.Items.IndexOf("Google"), true);
+            if (searchProvidersEdit) btAddSearchProvider_Click(null, new EventArgs());
         }
 
         /// <summary>

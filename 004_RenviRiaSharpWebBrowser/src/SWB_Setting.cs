@@ -88,13 +88,14 @@ namespace RenviRia.SharpWebBrowser
                     }
                 }
                 else
-                    if (Regex.IsMatch(value.ToString(), "^[True]+$"))
+                    if (Regex.IsMatch(value.ToString(), "^True$"))
                         conf.Add(key, true);
                     else
-                        if (Regex.IsMatch(value.ToString(), "^[False]+$"))
+                        if (Regex.IsMatch(value.ToString(), "^False$"))
                             conf.Add(key, false);
                         else
                             if (Regex.IsMatch(value.ToString(), "[0-9]+") &&
+                                int.TryParse(value.ToString(), out _) &&
                                 !Regex.IsMatch(value.ToString(), "[a-z]+") &&
                                 !Regex.IsMatch(value.ToString(), "[A-Z]+"))
                                 conf.Add(key, Convert.ToInt32(value));
@@ -256,7 +257,7 @@ namespace RenviRia.SharpWebBrowser
             // Each removal replaces the dictionary through ReSortBookmark, so the foreach breaks
             // after one removal and the scan restarts.
             bool delflag;
-            int count = 0;
+            int count = 0, limit = bookmark.Count;
             do
             {
                 delflag = false;
@@ -285,10 +286,11 @@ namespace RenviRia.SharpWebBrowser
                     }
                 }
                 if (delflag) count++;
-                // The 127th removal throws, ending the loop even if more children remain.
-                if (count == 127) throw new Exception("Limitless Loop!");
+                // Each pass removes one entry, so more passes than there were entries would mean
+                // the scan never ends.
+                if (count > limit) throw new Exception("Limitless Loop!");
             } while (delflag);
-            // The folder item itself is removed last, after its direct children.
+            // The folder item itself is removed last, after its contents.
             this.RemoveBookmarkItem(item);
         }
 

@@ -42,7 +42,7 @@ namespace SharpWebBrowser.Tests
             b.Click("butNavi");
             Assert.Equal(new[] { "Go example.org", "Go localhost:8080", "Go about:blank",
                                  "Go http://www.google.com/search?hl=ja&q=end.",
-                                 "Go http://www.google.com/search?hl=ja&q=c%23 tips" }, Engine.Calls);
+                                 "Go http://www.google.com/search?hl=ja&q=c%23%20tips" }, Engine.Calls);
         }
 
         [Fact]

@@ -183,6 +183,8 @@ namespace SharpWebBrowser.Tests
             s.AddValue("Off", "False");
             s.AddValue("Count", "42");
             s.AddValue("Text", "abc1");
+            s.AddValue("Version", "1.5");
+            s.AddValue("Big", "99999999999");
             s.AddBookmark("One", "http://one.example/");
             Assert.Throws<Exception>(() => s.GetValue("missing"));
             s.SaveSettings();
@@ -195,6 +197,8 @@ namespace SharpWebBrowser.Tests
             Assert.Equal(false, again.GetValue("Off"));
             Assert.Equal(42, again.GetValue("Count"));
             Assert.Equal("abc1", again.GetValue("Text"));
+            Assert.Equal("1.5", again.GetValue("Version"));
+            Assert.Equal("99999999999", again.GetValue("Big"));
             Assert.Equal("http://one.example/", again.GetURI(0).Uri);
         }
 
@@ -224,6 +228,12 @@ namespace SharpWebBrowser.Tests
             Assert.Equal(new[] { 0 }, s.GetURIList().Keys);
             s.AddBookmark("Next", "http://next.example/");
             Assert.Equal("Next", s.GetURI(1).Name);
+
+            s.AddBookmark(new BookmarkItem("Many", "", "/", BookmarkItemBase.BookmarkItemType.Folder));
+            for (int i = 0; i < 130; i++)
+                s.AddBookmark(new BookmarkItem("M" + i, "http://m.example/", "/Many", BookmarkItemBase.BookmarkItemType.Item));
+            s.RemoveBookmarkFolder(s.GetURI("Many"));
+            Assert.Equal(new[] { "Top2", "Next" }, s.GetURIList().Values.Select(i => i.Name));
         }
 
         [Fact]

@@ -99,6 +99,22 @@ namespace SharpWebBrowser.Tests
             Assert.Equal("Go http://any.example/", Engine.Calls.Last());
         }
 
+        [Fact]
+        public void GeneralPageLoadsTheHomePageAndProvidersWithoutANewTabMode()
+        {
+            b.Exit();
+            string file = System.IO.Path.Combine(Browser.Dir, "SWBCore2.config");
+            System.IO.File.WriteAllLines(file, System.IO.File.ReadAllLines(file).Where(l => !l.Contains("NewTabOpenMode")));
+            b = new Browser();
+            Settings(f =>
+            {
+                Page(f, 0);
+                Assert.Equal("http://www.google.com", Find<TextBox>(f, "textBox2").Text);
+                Assert.Equal(new[] { "Google", "Yahoo! Japan" }, InPage<ListBox>(0, "listBox1").Items.Cast<string>());
+                Press(f, "Cancelbutton");
+            });
+        }
+
         static T InPage<T>(int page, string name) where T : Control
         {
             return (T)((Control)ConfigurationManagerBase.propsheet[page]).Controls.Find(name, true)[0];
