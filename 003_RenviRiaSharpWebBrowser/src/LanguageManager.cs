@@ -39,18 +39,21 @@ namespace RenviRia.SharpWebBrowser
             // The file name comes from the configured language code, so "en" reads
             // Language\en.config.
             fname = cm.GetStr("Language") + ".config";
-            // The file list is read once here; files added later do not appear on the settings
-            // page.
-            lnlist = Directory.GetFiles(apppath);
+            // The file list (the language files only) is read once here; files added later do not
+            // appear on the settings page.
+            lnlist = Directory.GetFiles(apppath, "*.config");
 
             Load();
         }
 
         public void RegistProperty2CMgr()
         {
-            // Nothing sets the flag, so each call adds another settings page.
+            // The settings page is added once, however often this is called.
             if ( ! _registeredprop )
+            {
                 cm.AddPropertySheet(new LmgrProp(cm, this));
+                _registeredprop = true;
+            }
         }
 
         internal bool ChangeLang()
@@ -115,9 +118,9 @@ namespace RenviRia.SharpWebBrowser
 
         internal void Load()
         {
-            var sr = new StreamReader(apppath + fname, Encoding.UTF8);
-            var lxr = XmlReader.Create(sr);
-            conf.ReadXml(lxr);
+            using (var sr = new StreamReader(apppath + fname, Encoding.UTF8))
+            using (var lxr = XmlReader.Create(sr))
+                conf.ReadXml(lxr);
         }
 
         public string Get(string code)
@@ -146,7 +149,7 @@ namespace RenviRia.SharpWebBrowser
             var asm = Assembly.GetExecutingAssembly();
 
             return new[]{
-                asm.ManifestModule.Name.Replace(".dll","\0"),
+                asm.ManifestModule.Name.Replace(".dll",""),
                 asm.GetName().Version.ToString(),
                 "tortato",
 

@@ -70,9 +70,9 @@ namespace RenviRia.SharpWebBrowser
             if (!lmgr.ChangeLang())
             {
                 cmgr.Set("Language", prcLang);
-                // Reloads the previous language without clearing first, so entries read from the
-                // failed file may still remain.
-                lmgr.Load();
+                // Reloads the previous language into a cleared table, so no entry read from the
+                // failed file remains.
+                lmgr.ChangeLang();
             }
         }
 

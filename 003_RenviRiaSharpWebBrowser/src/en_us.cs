@@ -11,14 +11,16 @@ namespace RenviRia.SharpWebBrowser
 	{
 		public Dictionary<string, String> EnglishInitializer(string appPath)
 		{
-			StreamReader sr = new StreamReader(appPath + "English.config", Encoding.UTF8);
-			Dictionary<String, String> dc = new Dictionary<string, string>();
-			while (sr.Peek() >= 0)
+			using (StreamReader sr = new StreamReader(appPath + "English.config", Encoding.UTF8))
 			{
-				// Lines alternate key then value; a repeated key makes Add throw.
-				dc.Add(sr.ReadLine(), sr.ReadLine());
+				Dictionary<String, String> dc = new Dictionary<string, string>();
+				while (sr.Peek() >= 0)
+				{
+					// Lines alternate key then value; a repeated key makes Add throw.
+					dc.Add(sr.ReadLine(), sr.ReadLine());
+				}
+				return dc;
 			}
-			return dc;
 		}
 	}
 }

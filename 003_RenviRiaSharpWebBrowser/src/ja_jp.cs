@@ -13,11 +13,13 @@ namespace RenviRia.SharpWebBrowser
 		public Dictionary<string, String> JapaneseInitializer(string appPath)
 		{
 			// appPath must end with a separator; LanguageSelecter passes one ending in \Language\.
-			StreamReader sr = new StreamReader(appPath + "Japanese.config",Encoding.UTF8);
-			XmlReader xre = XmlReader.Create(sr);
-			SerializableDictionary<string, string> dc = new SerializableDictionary<string, string>();
-			dc.ReadXml(xre);
-			return dc;
+			using (StreamReader sr = new StreamReader(appPath + "Japanese.config",Encoding.UTF8))
+			using (XmlReader xre = XmlReader.Create(sr))
+			{
+				SerializableDictionary<string, string> dc = new SerializableDictionary<string, string>();
+				dc.ReadXml(xre);
+				return dc;
+			}
 		}
 	}
 }
