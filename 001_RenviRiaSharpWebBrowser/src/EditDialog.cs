@@ -230,9 +230,9 @@ namespace RenviRia.SharpWebBrowser
                 case EditMode.Modify:
 
                     string tmpFolder = treeView1.SelectedNode.FullPath;
-                    // Removing the root label from FullPath gives the parent path, so
+                    // Removing the root label from the start of FullPath gives the parent path, so
                     // "Bookmarks/etc" becomes "/etc", the same as the node key.
-                    tmpFolder = Regex.Replace(tmpFolder, "(" + strBookmarkRoot + ")+", "");
+                    tmpFolder = tmpFolder.Substring(strBookmarkRoot.Length);
 
                     // 選択したTreeNodeの場所に入力する
                     item.Folder = tmpFolder;

@@ -92,10 +92,9 @@ namespace RenviRia.SharpWebBrowser {
 
                 string tmpFolder = treeView1.SelectedNode.FullPath;
                 // FullPath joins node texts with "/", starting with the root label, so removing
-                // the label gives the parent path. Root "Bookmarks" with FullPath "Bookmarks/etc"
-                // gives "/etc". The label is used as a regex pattern, so any regex characters in
-                // it keep their regex meaning.
-                tmpFolder = Regex.Replace(tmpFolder, "(" + strBookmarkRoot + ")+", "");
+                // the label from the start gives the parent path. Root "Bookmarks" with FullPath
+                // "Bookmarks/etc" gives "/etc".
+                tmpFolder = tmpFolder.Substring(strBookmarkRoot.Length);
 
                 // Cancel is how the caller learns that neither the parent nor the name changed. OK
                 // is set further down only when one of them did.

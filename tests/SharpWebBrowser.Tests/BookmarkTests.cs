@@ -133,9 +133,12 @@ namespace SharpWebBrowser.Tests
         {
             Nest();
             AddBookmark("Near", "http://near.example/", "/etc");
+            AddFolder("deeper", "/etc/sub");
             Modal.Run(() => Entry("etc").DropDownItems[2].PerformClick(), Modal.Fill("OKbutton", "tbBMName", "misc"));
             Assert.Equal(new[] { "sub", "Near", "フォルダを編集", "フォルダを削除" }, Texts(Entry("misc").DropDownItems));
             Assert.NotNull(Entry("misc", "sub", "Deep"));
+            Modal.Run(() => Entry("misc", "sub", "deeper").DropDownItems[1].PerformClick(), Modal.Fill("OKbutton", "tbBMName", "deepest"));
+            Assert.Equal(new[] { "Deep", "deepest", "フォルダを編集", "フォルダを削除" }, Texts(Entry("misc", "sub").DropDownItems));
         }
 
         [Fact]

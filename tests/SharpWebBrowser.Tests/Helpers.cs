@@ -54,10 +54,11 @@ namespace SharpWebBrowser.Tests
             timer.Tick += delegate
             {
                 Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !seen.Contains(f));
-                if (form == null || queue.Count == 0)
+                if (form == null)
                     return;
                 seen.Add(form);
-                Action<Form> answer = queue.Dequeue();
+                // A window that no answer is left for fails the test instead of waiting forever.
+                Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : f => Assert.True(false, "Unexpected window: " + f.Text);
                 // Answered from the window's own queue, so that a window the answer opens is
                 // answered in turn.
                 form.BeginInvoke((Action)delegate
