@@ -25,6 +25,8 @@ namespace RenviRia.SharpWebBrowser
         {
             this.lnsel = lnsel;
             this.main = main;
+            // The menu is built again in the new language.
+            lnsel.AppendDelegate(new LmgrAppender(OnChanged));
             setting = new SWB_Setting(path);
             // LoadSettings opens SWBCore.config, which SaveSettings writes beside Bookmark.config.
             if (File.Exists(path + "\\SWBCore.config"))

@@ -186,6 +186,7 @@ namespace SharpWebBrowser.Tests
             Assert.Equal("&File", b.Item<ToolStripMenuItem>("menuBrowserToolStripMenuItem").Text);
             Assert.Equal("Plugin info", b.Form.frmPlgInfo.Text);
             Assert.Equal("Untitled page", b.Tabs.SelectedTab.Text);
+            Assert.Equal("Add bookmark", b.Item<ToolStripMenuItem>("menuBookmarkToolStripMenuItem").DropDownItems[0].Text);
             Modal.Run(() => b.Item<ToolStripMenuItem>("menuBookmarkToolStripMenuItem").DropDownItems[0].PerformClick(), f =>
             {
                 Assert.Equal("Edit bookmark", f.Text);
