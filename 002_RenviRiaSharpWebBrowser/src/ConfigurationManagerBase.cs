@@ -344,7 +344,7 @@ namespace RenviRia.SharpWebBrowser {
 
             // それを整数型に変換
             try {
-                // -1 stands for both a bad key or id and a failed cast, so a stored -1 cannot be
+                // -1 stands for both a bad key or id and a failed conversion, so a stored -1 cannot be
                 // told apart from them.
                 return Convert.ToInt32( obj );
             } catch( Exception ex ) {

@@ -58,7 +58,7 @@ namespace SharpWebBrowser.Tests
                     return;
                 seen.Add(form);
                 // A window that no answer is left for fails the test instead of waiting forever.
-                Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : f => Assert.True(false, "Unexpected window: " + f.Text);
+                Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : f => Assert.Fail("Unexpected window: " + f.Text);
                 // Answered from the window's own queue, so that a window the answer opens is
                 // answered in turn.
                 form.BeginInvoke((Action)delegate
