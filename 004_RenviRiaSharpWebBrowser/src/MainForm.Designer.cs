@@ -17,10 +17,10 @@ namespace RenviRia.SharpWebBrowser
             this.menuSaveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.menuPageSetupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuPrintPrwviewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuPrintPreviewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuPrintToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.menuExit2ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuExitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuBookmarkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuToolToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuInetOptionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -81,10 +81,10 @@ namespace RenviRia.SharpWebBrowser
             this.menuSaveAsToolStripMenuItem,
             this.toolStripSeparator1,
             this.menuPageSetupToolStripMenuItem,
-            this.menuPrintPrwviewToolStripMenuItem,
+            this.menuPrintPreviewToolStripMenuItem,
             this.menuPrintToolStripMenuItem,
             this.toolStripSeparator2,
-            this.menuExit2ToolStripMenuItem});
+            this.menuExitToolStripMenuItem});
             this.menuBrowserToolStripMenuItem.Name = "menuBrowserToolStripMenuItem";
             this.menuBrowserToolStripMenuItem.Size = new System.Drawing.Size(86, 20);
             this.menuBrowserToolStripMenuItem.Text = "MenuBrowser";
@@ -129,12 +129,12 @@ namespace RenviRia.SharpWebBrowser
             this.menuPageSetupToolStripMenuItem.Text = "MenuPageSetup";
             this.menuPageSetupToolStripMenuItem.Click += new System.EventHandler(this.menuPageSetupToolStripMenuItem_Click);
             // 
-            // menuPrintPrwviewToolStripMenuItem
+            // menuPrintPreviewToolStripMenuItem
             // 
-            this.menuPrintPrwviewToolStripMenuItem.Name = "menuPrintPrwviewToolStripMenuItem";
-            this.menuPrintPrwviewToolStripMenuItem.Size = new System.Drawing.Size(163, 22);
-            this.menuPrintPrwviewToolStripMenuItem.Text = "MenuPrintPrwview";
-            this.menuPrintPrwviewToolStripMenuItem.Click += new System.EventHandler(this.menuPrintPrwviewToolStripMenuItem_Click);
+            this.menuPrintPreviewToolStripMenuItem.Name = "menuPrintPreviewToolStripMenuItem";
+            this.menuPrintPreviewToolStripMenuItem.Size = new System.Drawing.Size(163, 22);
+            this.menuPrintPreviewToolStripMenuItem.Text = "MenuPrintPreview";
+            this.menuPrintPreviewToolStripMenuItem.Click += new System.EventHandler(this.menuPrintPreviewToolStripMenuItem_Click);
             // 
             // menuPrintToolStripMenuItem
             // 
@@ -148,12 +148,12 @@ namespace RenviRia.SharpWebBrowser
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new System.Drawing.Size(160, 6);
             // 
-            // menuExit2ToolStripMenuItem
+            // menuExitToolStripMenuItem
             // 
-            this.menuExit2ToolStripMenuItem.Name = "menuExit2ToolStripMenuItem";
-            this.menuExit2ToolStripMenuItem.Size = new System.Drawing.Size(163, 22);
-            this.menuExit2ToolStripMenuItem.Text = "MenuExit2";
-            this.menuExit2ToolStripMenuItem.Click += new System.EventHandler(this.menuExitToolStripMenuItem_Click);
+            this.menuExitToolStripMenuItem.Name = "menuExitToolStripMenuItem";
+            this.menuExitToolStripMenuItem.Size = new System.Drawing.Size(163, 22);
+            this.menuExitToolStripMenuItem.Text = "MenuExit2";
+            this.menuExitToolStripMenuItem.Click += new System.EventHandler(this.menuExitToolStripMenuItem_Click);
             // 
             // menuBookmarkToolStripMenuItem
             // 
@@ -450,12 +450,12 @@ namespace RenviRia.SharpWebBrowser
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem menuBrowserToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem menuPrintPrwviewToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem menuPrintPreviewToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem menuPrintToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem menuWUToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
-        private System.Windows.Forms.ToolStripMenuItem menuExit2ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem menuExitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem menuToolToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem menuHelpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem menuVerInfoToolStripMenuItem;

@@ -16,7 +16,7 @@ namespace RenviRia.SharpWebBrowser
     {
         internal const string strName = "SharpWebBrowser";
         private const string strWU = "http://update.microsoft.com";
-        private const string ab = "about:blank";
+        private const string strAboutBlank = "about:blank";
 
         private readonly string strLoc = Application.ExecutablePath;
         /// <summary>
@@ -125,10 +125,10 @@ namespace RenviRia.SharpWebBrowser
 
             // サブアイテム
 
-            menuPrintPrwviewToolStripMenuItem.Text = lnsel.GetValue("MenuPrintPreview.Text");
+            menuPrintPreviewToolStripMenuItem.Text = lnsel.GetValue("MenuPrintPreview.Text");
             menuPrintToolStripMenuItem.Text = lnsel.GetValue("MenuPrint.Text");
             menuWUToolStripMenuItem.Text = lnsel.GetValue("MenuWU.Text");
-            menuExit2ToolStripMenuItem.Text = lnsel.GetValue("MenuExit2.Text");
+            menuExitToolStripMenuItem.Text = lnsel.GetValue("MenuExit2.Text");
             strAddBookmarkToolStripMenuItemText = lnsel.GetValue("MenuBookmarkAdd.Text");
             menuVerInfoToolStripMenuItem.Text = lnsel.GetValue("MenuVerInfo.Text");
 
@@ -256,7 +256,7 @@ namespace RenviRia.SharpWebBrowser
             cm.SetLangMgr(lnsel);
             wc = new WebBrowserController(lnsel);
             wc.RegisterMainForm(this, tbURL, tabControl1, statusLabel, toolStripProgressBar1);
-            bm = new BookmarkManager(Application.StartupPath, (ILangMgr)lnsel, (IMainControl)this);
+            bm = new BookmarkManager(Application.StartupPath, lnsel, this);
 
             Program.OnSaveBookmark += new Program.SaveBookmark(bm.Save);
             
@@ -300,7 +300,7 @@ namespace RenviRia.SharpWebBrowser
                     WB_Navigate(cLineArgs[0]);
             }
             catch { }
-            MenuItem menuItem1 = new MenuItem(strAddTab, AddTab); ;
+            MenuItem menuItem1 = new MenuItem(strAddTab, AddTab);
             MenuItem menuItem2 = new MenuItem(strRemoveTab, RemoveTab);
             MenuItem[] myTabPageMenu =
 				{
@@ -427,7 +427,7 @@ namespace RenviRia.SharpWebBrowser
                 switch ((TabOpenMode)cm.GetObj("NewTabOpenMode", typeof(TabOpenMode)))
                 {
                     case TabOpenMode.eEmpty:
-                        webBrowser.Navigate(ab);
+                        webBrowser.Navigate(strAboutBlank);
                         break;
                     case TabOpenMode.eDefaultConfig:
                         webBrowser.Navigate(cm.GetStr("HomePage"));
@@ -472,7 +472,7 @@ namespace RenviRia.SharpWebBrowser
             webBrowser.NewWindow2 += new WebBrowserNewWindow2EventHandler(webBrowser_NewWindow2);
             // Here the browser navigates before its page is added to the TabControl, unlike the
             // other two AddTab overloads.
-            webBrowser.Navigate(ab);
+            webBrowser.Navigate(strAboutBlank);
             tabControl1.TabPages.Add(tabPage);
             tabControl1.SelectTab(tabControl1.TabPages.Count - 1);
 
@@ -520,7 +520,7 @@ namespace RenviRia.SharpWebBrowser
                     }
                     else
                     {
-                        this.Text = wbnwh.DocumentTitle + " - SharpWebBrowser";
+                        this.Text = wbnwh.DocumentTitle + " - " + strName;
                     }
                     try
                     {
@@ -692,7 +692,7 @@ namespace RenviRia.SharpWebBrowser
         /// 印刷プレビューを表示します。
         /// </summary>
         /// <param name="sender">object型の変数</param>
-        private void menuPrintPrwviewToolStripMenuItem_Click(object sender, EventArgs e)
+        private void menuPrintPreviewToolStripMenuItem_Click(object sender, EventArgs e)
         {
             foreach (WebBrowser_NewWindowHacked wbnwh in tabControl1.SelectedTab.Controls)
             {

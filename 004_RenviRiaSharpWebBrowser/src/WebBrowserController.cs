@@ -81,7 +81,7 @@ namespace RenviRia.SharpWebBrowser
             var browser = (WebBrowser)sender;
             SetTabText(browser);
             if (IsSelected(browser))
-                form.Text = browser.DocumentTitle == "" ? MainForm.strName : browser.DocumentTitle + " - SharpWebBrowser";
+                form.Text = browser.DocumentTitle == "" ? MainForm.strName : browser.DocumentTitle + " - " + MainForm.strName;
         }
 
         private void Browser_Navigated(object sender, EventArgs e)

@@ -128,7 +128,7 @@ namespace SharpWebBrowser.Tests
                 b.Click(name);
             Assert.Equal(new[] { "Back", "Forward", "Reload", "Stop", "Go http://www.google.com" }, Engine.Calls);
             // Mono's browser has no printing or saving: the commands reach it and it refuses.
-            foreach (string name in new[] { "menuPrintToolStripMenuItem", "menuPrintPrwviewToolStripMenuItem",
+            foreach (string name in new[] { "menuPrintToolStripMenuItem", "menuPrintPreviewToolStripMenuItem",
                                             "menuPageSetupToolStripMenuItem", "menuSaveAsToolStripMenuItem" })
                 Assert.Throws<NotImplementedException>(() => b.Item<ToolStripItem>(name).PerformClick());
             b.Click("btPrint");

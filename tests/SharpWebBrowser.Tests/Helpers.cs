@@ -206,7 +206,7 @@ namespace SharpWebBrowser.Tests
         {
             if (Form.IsDisposed)
                 return;
-            Modal.Run(() => Click("menuExit2ToolStripMenuItem"), Modal.Reply(DialogResult.OK));
+            Modal.Run(() => Click("menuExitToolStripMenuItem"), Modal.Reply(DialogResult.OK));
         }
 
         public void Dispose()
