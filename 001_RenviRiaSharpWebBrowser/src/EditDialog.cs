@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using System.Text.RegularExpressions;
 
 
 namespace RenviRia.SharpWebBrowser
@@ -14,7 +13,7 @@ namespace RenviRia.SharpWebBrowser
             Add,
             Modify
         }
-        private EditMode tmpEditMode;
+        private EditMode editMode;
 
         public BookmarkItem item;
         private BookmarkManager bm;
@@ -200,7 +199,7 @@ namespace RenviRia.SharpWebBrowser
         public void ShowDialog(BookmarkItem editItem, EditMode mode)
         {
             this.item = editItem;
-            tmpEditMode = mode;
+            editMode = mode;
             // The extension is set on the caller's item before the dialog is shown, so it stays
             // set even if the dialog is cancelled.
             editItem.Extension = ".lnk";
@@ -219,11 +218,10 @@ namespace RenviRia.SharpWebBrowser
             // mode-specific folder is set.
             this.item.Name = tbBMName.Text;
             this.item.Uri = tbBMURI.Text;
-            switch (tmpEditMode)
+            switch (editMode)
             {
                 case EditMode.Add:
                     // 追加モードだったら普通にそのまま実行
-                    item.Uri = tbBMURI.Text;
                     // Add mode stores the node key, such as "/etc", or "/" for the root.
                     item.Folder = treeView1.SelectedNode.Name;
                     break;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace RenviRia.SharpWebBrowser {
@@ -13,7 +12,7 @@ namespace RenviRia.SharpWebBrowser {
         public string oldFolder;
         private string oldName;
         public string oldPath;
-        private EditMode tmpEditMode = EditMode.Add;
+        private EditMode editMode = EditMode.Add;
         public BookmarkItem item;
         private BookmarkManager bm;
         private string strBookmarkRoot;
@@ -57,7 +56,7 @@ namespace RenviRia.SharpWebBrowser {
         /// <param name="mode">編集モード</param>
         public void ShowDialog(BookmarkItem edititem, EditMode mode) {
             item = edititem;
-            tmpEditMode = mode;
+            editMode = mode;
             // This is the full path of the folder itself. Folder "/" with Name "etc" gives "/etc",
             // and Folder "/etc" with Name "hoge" gives "/etc/hoge".
             oldFolder = item.Folder == "/" ? "/" + item.Name : item.Folder + "/" + item.Name;
@@ -75,7 +74,7 @@ namespace RenviRia.SharpWebBrowser {
         }
 
         private void OKbutton_Click(object sender, EventArgs e) {
-            switch (tmpEditMode) {
+            switch (editMode) {
             case EditMode.Add:
                 // 追加モードだったら普通にそのまま実行
                 DialogResult = DialogResult.OK;

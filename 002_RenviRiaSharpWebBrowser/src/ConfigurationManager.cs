@@ -257,6 +257,5 @@ namespace RenviRia.SharpWebBrowser {
         }
 
         new string apppath, fname, elename;
-        System.Xml.Serialization.XmlSerializer serializer;
     }
 }

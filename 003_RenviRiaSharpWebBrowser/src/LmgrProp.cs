@@ -62,14 +62,14 @@ namespace RenviRia.SharpWebBrowser
         {
             // The previous value is kept so a failed switch can be rolled back before the old text
             // is reloaded.
-            var prcLang = cmgr.GetStr("Language");
+            var previousLang = cmgr.GetStr("Language");
 
             // Throws if no item is selected, since SelectedItem is then null.
             cmgr.Set("Language", comboBox1.SelectedItem.ToString());
 
             if (!lmgr.ChangeLang())
             {
-                cmgr.Set("Language", prcLang);
+                cmgr.Set("Language", previousLang);
                 // Reloads the previous language into a cleared table, so no entry read from the
                 // failed file remains.
                 lmgr.ChangeLang();

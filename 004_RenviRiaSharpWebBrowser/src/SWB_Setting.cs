@@ -31,7 +31,7 @@ namespace RenviRia.SharpWebBrowser
         /// <summary>
         /// Next free bookmark key. It equals Count while the keys are contiguous.
         /// </summary>
-        private int tmpBookmarkID;
+        private int nextBookmarkID;
 
         /// <summary>
         /// Constructor
@@ -121,8 +121,8 @@ namespace RenviRia.SharpWebBrowser
             // A null name or uri adds nothing and leaves the ID unchanged.
             if (name != null && uri != null)
             {
-                bookmark.Add(tmpBookmarkID, new BookmarkItem(name,uri));
-                tmpBookmarkID++;
+                bookmark.Add(nextBookmarkID, new BookmarkItem(name,uri));
+                nextBookmarkID++;
             }
         }
 
@@ -131,8 +131,8 @@ namespace RenviRia.SharpWebBrowser
         /// </summary>
         public void AddBookmark(BookmarkItem item)
         {
-            bookmark.Add(tmpBookmarkID, item);
-            tmpBookmarkID++;
+            bookmark.Add(nextBookmarkID, item);
+            nextBookmarkID++;
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace RenviRia.SharpWebBrowser
                 i++;
             }
             bookmark = result;
-            tmpBookmarkID = i;
+            nextBookmarkID = i;
         }
 
         public void ChangeFolderInfo(string oldPath, BookmarkItem newItem)
@@ -363,8 +363,7 @@ namespace RenviRia.SharpWebBrowser
             fs = new FileStream(appPath + "\\Bookmark.config", FileMode.Create);
             xw = new XmlTextWriter(fs, Encoding.UTF8);
             writer = XmlWriter.Create(xw);
-            SerializableDictionary<int, BookmarkItem> bookTmp = bookmark;
-            bookTmp.WriteXml(writer);
+            bookmark.WriteXml(writer);
             writer.Close();
             xw.Close();
             fs.Close();
@@ -402,7 +401,7 @@ namespace RenviRia.SharpWebBrowser
                 bookTmp.ReadXml(reader);
                 bookmark = bookTmp;
                 // The next ID is taken from Count, which assumes the saved keys run 0..Count-1.
-                tmpBookmarkID = bookTmp.Count;
+                nextBookmarkID = bookTmp.Count;
                 reader.Close();
                 fs.Close();
             }

@@ -184,7 +184,6 @@ namespace RenviRia.SharpWebBrowser.Dialogs
 
         private void Applybutton_Click(object sender, EventArgs e)
         {
-            string key = listBox1.SelectedItem.ToString();
             // Every sheet is committed, not only the one on display.
             foreach (ISWBPropertySheet panel in sheets.Values)
             {
