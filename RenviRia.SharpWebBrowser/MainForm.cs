@@ -28,7 +28,7 @@ namespace RenviRia.SharpWebBrowser
 
         private string strWinVer;
         private int intPMem;
-        private long intVmem;
+        private long lngVmem;
         internal string query;
 
         private WebBrowserController wc;
@@ -88,7 +88,7 @@ namespace RenviRia.SharpWebBrowser
             // The byte counts are converted to KB before the cast. For example, 8 GiB gives
             // 8,388,608 KB. A 64-bit process's virtual memory (128 TiB) does not fit in an int.
             intPMem = (int)(pcInfo.TotalPhysicalMemory / 1024);
-            intVmem = (long)(pcInfo.TotalVirtualMemory / 1024);
+            lngVmem = (long)(pcInfo.TotalVirtualMemory / 1024);
             InitializeComponent();
             cLineArgs = args;
         }
@@ -291,7 +291,7 @@ namespace RenviRia.SharpWebBrowser
             frmVer.textBoxDescription.Text += "\r\nFile Location : " + strLoc;
             frmVer.textBoxDescription.Text += "\r\nWindows Version : " + strWinVer;
             frmVer.textBoxDescription.Text += "\r\nTotal Physical Memory : " + intPMem + "KB";
-            frmVer.textBoxDescription.Text += "\r\nTotal Virtual Memory : " + intVmem + "KB";
+            frmVer.textBoxDescription.Text += "\r\nTotal Virtual Memory : " + lngVmem + "KB";
             try
             {
                 // With no arguments, cLineArgs[0] throws IndexOutOfRange. The empty catch swallows
